@@ -83,14 +83,14 @@ namespace LockScreenImage
 					// A new GUID file name keeps the temporary JPEG from overwriting existing
 					// pictures, and the same name finds it again in the Pictures library.
 					string guid = Guid.NewGuid().ToString() + ".jpg";
-					string newpath = Environment.GetFolderPath(Environment.SpecialFolder.MyPictures) + "\\" + guid;
+					string newpath = System.IO.Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.MyPictures), guid);
 					var enc = GetEncoder(ImageFormat.Jpeg);
 					var qualityEncoder = System.Drawing.Imaging.Encoder.Quality;
 					// 100 is the top of the JPEG quality scale (0 to 100).
 					var ratio = new EncoderParameter(qualityEncoder, 100L);
 					var paramters = new EncoderParameters(1);
 					paramters.Param[0] = ratio;
-					var testImage = Image.FromFile(ImagePath);
+					var testImage = Image.FromStream(new System.IO.MemoryStream(System.IO.File.ReadAllBytes(ImagePath)));
 					testImage.Save(newpath, enc, paramters);
 					testImage.Dispose();
 					StorageFolder photosFolder = KnownFolders.PicturesLibrary;
