@@ -222,11 +222,10 @@ namespace LockScreenCustomizer
             if (cmbMetroColors.ImageList != null && cmbMetroColors.ImageList.Images.Count > 0)
             {
                 string colorset = WinaeroControls.Classes.Translator.TranslateMessage("color_set", "Color set");
-                // Starts at 1, so the first image gets no item. The 25 designer images give 24
-                // items, with item k labelled "Color set k+1".
-                for (int i = 1; i < cmbMetroColors.ImageList.Images.Count; i++)
+                // One item for each of the 25 designer images, with item k labelled "Color set k+1".
+                for (int i = 0; i < cmbMetroColors.ImageList.Images.Count; i++)
                 {
-                    string str = colorset + " " + i.ToString();
+                    string str = colorset + " " + (i + 1).ToString();
                     cmbMetroColors.Items.Add(str);
                 }
             }
