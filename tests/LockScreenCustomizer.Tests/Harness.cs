@@ -204,7 +204,7 @@ namespace LockScreenCustomizer.Tests
             Assert.True(exited.WaitOne(Timeout), "The program did not end.");
         }
 
-        /// <summary>Waits for a shown form that matches, and for its message loop to run.</summary>
+        /// <summary>Waits for a shown form that matches, and for its thread to be idle: its Load has run.</summary>
         public T WaitForm<T>(Func<T, bool> match) where T : Form
         {
             Stopwatch time = Stopwatch.StartNew();
@@ -218,7 +218,11 @@ namespace LockScreenCustomizer.Tests
                 catch (InvalidOperationException) { }
                 if (form != null)
                 {
-                    Do(form, () => { });
+                    ManualResetEvent idle = new ManualResetEvent(false);
+                    EventHandler handler = null;
+                    handler = (sender, e) => { Application.Idle -= handler; idle.Set(); };
+                    form.BeginInvoke((Action)(() => Application.Idle += handler));
+                    Assert.True(idle.WaitOne(Timeout), "The window's thread stayed busy.");
                     return form;
                 }
                 Thread.Sleep(50);
@@ -231,30 +235,36 @@ namespace LockScreenCustomizer.Tests
             return WaitForm<Form>(x => x.Text == title);
         }
 
-        /// <summary>Waits for a message box and returns its text.</summary>
-        public string WaitMessage(out Form box)
+        /// <summary>Answers a message box with its button of that text and returns the box's text.</summary>
+        public string Answer(string button)
         {
-            box = WaitForm<Form>(x => x.GetType().Name == "MessageBoxForm");
+            Form box = WaitForm<Form>(x => x.GetType().Name == "MessageBoxForm" && Find<Button>(x, b => b.Text == button) != null);
+            Click(box, button);
             return Field<string>(box, "msgbox_text");
         }
 
-        /// <summary>Answers a message box with its button of that text.</summary>
-        public string Answer(string button)
+        /// <summary>Waits until the condition holds, such as a click's effect.</summary>
+        public void Until(Func<bool> condition, string what)
         {
-            Form box;
-            string text = WaitMessage(out box);
-            Click(Find<Button>(box, x => x.Text == button));
-            return text;
+            Stopwatch time = Stopwatch.StartNew();
+            while (!condition())
+            {
+                Assert.True(time.ElapsedMilliseconds < Timeout, "Never came: " + what);
+                Thread.Sleep(50);
+            }
         }
 
+        /// <summary>Runs the action on the control's thread.</summary>
         public T Do<T>(Control control, Func<T> action)
         {
-            return (T)control.Invoke(action);
+            IAsyncResult done = control.BeginInvoke(action);
+            Assert.True(done.AsyncWaitHandle.WaitOne(Timeout), "The window's thread stayed busy.");
+            return (T)control.EndInvoke(done);
         }
 
         public void Do(Control control, Action action)
         {
-            control.Invoke(action);
+            Do(control, () => { action(); return true; });
         }
 
         /// <summary>Clicks the control as a user would; a dialog that the click opens may stay open.</summary>
@@ -266,6 +276,13 @@ namespace LockScreenCustomizer.Tests
         public void Click(Form form, string button)
         {
             Click(Find<ButtonBase>(form, x => x.Text == button));
+        }
+
+        /// <summary>Clicks a dialog's button and waits for the dialog to close.</summary>
+        public void Dismiss(Form dialog, string button)
+        {
+            Click(dialog, button);
+            Until(() => !dialog.Visible, dialog.Text + " closing");
         }
 
         public void Close(Form form)

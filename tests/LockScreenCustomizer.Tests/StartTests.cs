@@ -13,6 +13,8 @@ namespace LockScreenCustomizer.Tests
         private static void NoteRelaunch(Ui ui)
         {
             Form main = ui.Start<MainForm>();
+            Assert.Equal(25, ui.Do(main, () => Ui.Field<ImageList>(main, "imageList1").Images.Count));
+            Assert.NotNull(ui.Do(main, () => Ui.Field<GroupBox>(main, "grpLockScreenPreview").BackgroundImage));
             File.WriteAllText(Path.Combine(ui.Machine.Root, "relaunched"), string.Join(" ", ui.Args));
             ui.Close(main);
         }
