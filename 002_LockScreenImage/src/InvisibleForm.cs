@@ -40,7 +40,7 @@ namespace LockScreenImage
 				switch (action)
 				{
 					case "get":
-						SaveLockScreenImage();
+						await SaveLockScreenImage();
 						break;
 					case "set":
 						await SetLockScreenImage(filepath);
@@ -53,7 +53,9 @@ namespace LockScreenImage
 				}
 			}
 			catch
-			{ }
+			{
+				Environment.ExitCode = 1;
+			}
 
 			Close();
 			Application.Exit();
@@ -61,7 +63,7 @@ namespace LockScreenImage
 
 		private static ImageCodecInfo GetEncoder(ImageFormat format)
 		{
-			ImageCodecInfo[] codecs = ImageCodecInfo.GetImageDecoders();
+			ImageCodecInfo[] codecs = ImageCodecInfo.GetImageEncoders();
 
 			foreach (ImageCodecInfo codec in codecs)
 			{
@@ -93,32 +95,38 @@ namespace LockScreenImage
 					var testImage = Image.FromStream(new System.IO.MemoryStream(System.IO.File.ReadAllBytes(ImagePath)));
 					testImage.Save(newpath, enc, paramters);
 					testImage.Dispose();
-					StorageFolder photosFolder = KnownFolders.PicturesLibrary;
-					StorageFile file = await photosFolder.GetFileAsync(guid);
-					var stream = await file.OpenAsync(FileAccessMode.Read);
-					await LockScreen.SetImageStreamAsync(stream);
-					stream.Dispose();
-					System.IO.File.Delete(newpath);
+					try
+					{
+						StorageFolder photosFolder = KnownFolders.PicturesLibrary;
+						StorageFile file = await photosFolder.GetFileAsync(guid);
+						using (var stream = await file.OpenAsync(FileAccessMode.Read))
+							await LockScreen.SetImageStreamAsync(stream);
+					}
+					finally
+					{
+						System.IO.File.Delete(newpath);
+					}
 				}
 				else return;
 
 			}
 			catch (Exception)
 			{
+				Environment.ExitCode = 1;
 				return;
 			}
 		}
 
 		private static DataReader dr;
-		private static void SaveLockScreenImage()
+		private static async Task SaveLockScreenImage()
 		{
 			using (var imageStream = LockScreen.GetImageStream())
 			{
-				SaveStreamToFile(imageStream);
+				await SaveStreamToFile(imageStream);
 			}
 		}
 
-		private static void SaveStreamToFile(IRandomAccessStream stream)
+		private static async Task SaveStreamToFile(IRandomAccessStream stream)
 		{
 			try
 			{
@@ -126,10 +134,12 @@ namespace LockScreenImage
 				// current position.
 				dr = new DataReader(stream.GetInputStreamAt(0));
 				var loadData = dr.LoadAsync((uint)stream.Size);
-				loadData.Completed = SaveToFileCompleted;
+				await loadData;
+				SaveToFileCompleted(loadData, Windows.Foundation.AsyncStatus.Completed);
 			}
 			catch (Exception)
 			{
+				Environment.ExitCode = 1;
 				return;
 			}
 		}
