@@ -78,6 +78,7 @@ namespace LockScreenCustomizer
                     string name = Path.Combine(dir, string.Format("LockScreen___{0:D4}_{1:D4}", image.Width, image.Height));
                     SaveJpeg(image, name + ".jpg");
                     SaveJpeg(image, name + "_notdimmed.jpg");
+                    WinaeroControls.API.Permissions.RestoreFSRights(dir, old);
                 }
             }
             catch { }

@@ -87,7 +87,7 @@ namespace LockScreenCustomizer
             try
             {
                 System.Security.AccessControl.RegistrySecurity old = null;
-                WinaeroControls.API.Permissions.RetrieveRegistryRights(@"HKEY_LOCAL_MACHINE\SOFTWARE\Microsoft\Windows\CurrentVersion\SystemProtectedUserData\S-1-5-18\AnyoneRead\LockScreen", out old);
+                System.Security.AccessControl.RegistrySecurity perf = WinaeroControls.API.Permissions.RetrieveRegistryRights(@"HKEY_LOCAL_MACHINE\SOFTWARE\Microsoft\Windows\CurrentVersion\SystemProtectedUserData\S-1-5-18\AnyoneRead\LockScreen", out old);
                 RegistryKey key = Registry.LocalMachine.OpenSubKey(@"SOFTWARE\Microsoft\Windows\CurrentVersion\SystemProtectedUserData\S-1-5-18\AnyoneRead\LockScreen",true);
                 if (key!=null)
                 {
@@ -104,9 +104,10 @@ namespace LockScreenCustomizer
                         }
                     }
                 }
+                WinaeroControls.API.Permissions.RestoreRegistryRights(@"HKEY_LOCAL_MACHINE\SOFTWARE\Microsoft\Windows\CurrentVersion\SystemProtectedUserData\S-1-5-18\AnyoneRead\LockScreen", perf);
                 // The same check runs for the target user's entry, after the one for S-1-5-18
                 // (LocalSystem).
-                WinaeroControls.API.Permissions.RetrieveRegistryRights(@"HKEY_LOCAL_MACHINE\SOFTWARE\Microsoft\Windows\CurrentVersion\SystemProtectedUserData\" + CurrentUserSID + @"\AnyoneRead\LockScreen", out old);
+                perf = WinaeroControls.API.Permissions.RetrieveRegistryRights(@"HKEY_LOCAL_MACHINE\SOFTWARE\Microsoft\Windows\CurrentVersion\SystemProtectedUserData\" + CurrentUserSID + @"\AnyoneRead\LockScreen", out old);
                 key = Registry.LocalMachine.OpenSubKey(@"SOFTWARE\Microsoft\Windows\CurrentVersion\SystemProtectedUserData\" + CurrentUserSID + @"\AnyoneRead\LockScreen", true);
                 if (key!=null)
                 {
@@ -121,6 +122,7 @@ namespace LockScreenCustomizer
                         }
                     }
                 }
+                WinaeroControls.API.Permissions.RestoreRegistryRights(@"HKEY_LOCAL_MACHINE\SOFTWARE\Microsoft\Windows\CurrentVersion\SystemProtectedUserData\" + CurrentUserSID + @"\AnyoneRead\LockScreen", perf);
             }
             catch { }
             if (!brokenLockScreen)
@@ -139,7 +141,7 @@ namespace LockScreenCustomizer
                     try
                     {
                         System.Security.AccessControl.RegistrySecurity old;
-                        WinaeroControls.API.Permissions.RetrieveRegistryRights(@"HKEY_LOCAL_MACHINE\SOFTWARE\Microsoft\Windows\CurrentVersion\SystemProtectedUserData\S-1-5-18\AnyoneRead\LockScreen", out old);
+                        System.Security.AccessControl.RegistrySecurity perf = WinaeroControls.API.Permissions.RetrieveRegistryRights(@"HKEY_LOCAL_MACHINE\SOFTWARE\Microsoft\Windows\CurrentVersion\SystemProtectedUserData\S-1-5-18\AnyoneRead\LockScreen", out old);
                         RegistryKey key = Registry.LocalMachine.OpenSubKey(@"SOFTWARE\Microsoft\Windows\CurrentVersion\SystemProtectedUserData\S-1-5-18\AnyoneRead\LockScreen", true);
                         if (key!=null)
                         {
@@ -151,12 +153,13 @@ namespace LockScreenCustomizer
                                     key.DeleteValue(n[i]);
                             key.Close();
                         }
+                        WinaeroControls.API.Permissions.RestoreRegistryRights(@"HKEY_LOCAL_MACHINE\SOFTWARE\Microsoft\Windows\CurrentVersion\SystemProtectedUserData\S-1-5-18\AnyoneRead\LockScreen", perf);
                     }
                     catch { }
                     try
                     {                        
                         System.Security.AccessControl.RegistrySecurity old;
-                        WinaeroControls.API.Permissions.RetrieveRegistryRights(@"HKEY_LOCAL_MACHINE\SOFTWARE\Microsoft\Windows\CurrentVersion\SystemProtectedUserData\" + CurrentUserSID + @"\AnyoneRead\LockScreen", out old);
+                        System.Security.AccessControl.RegistrySecurity perf = WinaeroControls.API.Permissions.RetrieveRegistryRights(@"HKEY_LOCAL_MACHINE\SOFTWARE\Microsoft\Windows\CurrentVersion\SystemProtectedUserData\" + CurrentUserSID + @"\AnyoneRead\LockScreen", out old);
                         RegistryKey key = Registry.LocalMachine.OpenSubKey(@"SOFTWARE\Microsoft\Windows\CurrentVersion\SystemProtectedUserData\" + CurrentUserSID + @"\AnyoneRead\LockScreen", true);
                         if (key!=null)
                         { 
@@ -166,15 +169,16 @@ namespace LockScreenCustomizer
                                     key.DeleteValue(n[i]);
                             key.Close();
                         }
+                        WinaeroControls.API.Permissions.RestoreRegistryRights(@"HKEY_LOCAL_MACHINE\SOFTWARE\Microsoft\Windows\CurrentVersion\SystemProtectedUserData\" + CurrentUserSID + @"\AnyoneRead\LockScreen", perf);
                     }
                     catch { }
                     // Each directory and each file has its own try block, so one failure does not
                     // stop the remaining deletions.
                     try
                     {
-                        System.Security.AccessControl.FileSystemSecurity old;
+                        System.Security.AccessControl.FileSystemSecurity old, pathRights, dirRights;
                         string path = Environment.ExpandEnvironmentVariables(@"%SystemDrive%\ProgramData\Microsoft\Windows\SystemData\" + CurrentUserSID + @"\ReadOnly");
-                        WinaeroControls.API.Permissions.RetrieveFSRights(path,out old);
+                        WinaeroControls.API.Permissions.RetrieveFSRights(path,out pathRights);
                         if (Directory.Exists(path))
                         {
                             try {
@@ -185,7 +189,7 @@ namespace LockScreenCustomizer
                                 {
                                     try
                                     {
-                                        WinaeroControls.API.Permissions.RetrieveFSRights(dirs[i], out old);
+                                        WinaeroControls.API.Permissions.RetrieveFSRights(dirs[i], out dirRights);
                                         string[] n = Directory.GetFiles(dirs[i], "*.jpg");
                                         for (int j = 0; j < n.Length; j++)
                                         {
@@ -196,12 +200,14 @@ namespace LockScreenCustomizer
                                             }
                                             catch { }
                                         }
+                                        WinaeroControls.API.Permissions.RestoreFSRights(dirs[i], dirRights);
                                     }
                                     catch { }
                                 }
                             }
                             catch { }
                         }
+                        WinaeroControls.API.Permissions.RestoreFSRights(path, pathRights);
                     }
                     catch { }
                     // After the cleanup the program exits without loading settings. The user must
@@ -305,6 +311,8 @@ namespace LockScreenCustomizer
             {
                 // The preview shows a copy resized to the picture box. The full-size source is
                 // disposed once the copy exists.
+                if (pbLockScreenBackground.BackgroundImage != null)
+                    pbLockScreenBackground.BackgroundImage.Dispose();
                 pbLockScreenBackground.BackgroundImage = LockScreenBackground.ResizeImage(bg, pbLockScreenBackground.Size);
                 bg.Dispose();
             }
@@ -429,6 +437,7 @@ namespace LockScreenCustomizer
                 LockScreenBackground.SetLockScreenBackgroundForProfile(CurrentUserSID, op.FileName);
                 ReadSettings();
             }
+            op.Dispose();
         }
 
         private void btnRestoreSeattle_Click(object sender, EventArgs e)
@@ -488,6 +497,7 @@ namespace LockScreenCustomizer
             FormLogonBehavior frm = new FormLogonBehavior();
             frm.StartPosition = FormStartPosition.CenterParent;
             frm.ShowDialog(this);
+            frm.Dispose();
         }
 
         private void btnRotateBackground_Click(object sender, EventArgs e)
@@ -495,6 +505,7 @@ namespace LockScreenCustomizer
             FormRotator frm = new FormRotator();
             frm.StartPosition = FormStartPosition.CenterParent;
             frm.ShowDialog(this);
+            frm.Dispose();
         }
 
         private void btnSettings_Click(object sender, EventArgs e)
@@ -502,6 +513,7 @@ namespace LockScreenCustomizer
             FormSettings frm = new FormSettings();
             frm.StartPosition = FormStartPosition.CenterParent;
             frm.ShowDialog(this);
+            frm.Dispose();
         }
     }
 }

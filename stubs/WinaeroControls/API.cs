@@ -82,6 +82,8 @@ namespace WinaeroControls.API
         {
             old = null;
         }
+
+        public static void RestoreFSRights(string path, FileSystemSecurity rights) { }
     }
 
     public static class LoadResources
