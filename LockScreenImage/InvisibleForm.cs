@@ -90,11 +90,11 @@ namespace LockScreenImage
 					var qualityEncoder = System.Drawing.Imaging.Encoder.Quality;
 					// 100 is the top of the JPEG quality scale (0 to 100).
 					var ratio = new EncoderParameter(qualityEncoder, 100L);
-					var paramters = new EncoderParameters(1);
-					paramters.Param[0] = ratio;
-					var testImage = Image.FromStream(new System.IO.MemoryStream(System.IO.File.ReadAllBytes(ImagePath)));
-					testImage.Save(newpath, enc, paramters);
-					testImage.Dispose();
+					var parameters = new EncoderParameters(1);
+					parameters.Param[0] = ratio;
+					var image = Image.FromStream(new System.IO.MemoryStream(System.IO.File.ReadAllBytes(ImagePath)));
+					image.Save(newpath, enc, parameters);
+					image.Dispose();
 					try
 					{
 						StorageFolder photosFolder = KnownFolders.PicturesLibrary;
