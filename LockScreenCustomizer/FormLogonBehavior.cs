@@ -21,11 +21,11 @@ namespace LockScreenCustomizer {
             RegistryKey key = Registry.LocalMachine.CreateSubKey(@"SOFTWARE\Policies\Microsoft\Windows\Personalization");
             // Only a stored value of 1 counts as on. A missing value defaults to 0, so the box
             // starts unchecked.
-            chkDisableLockScreen.Checked = ((int)key.GetValue("NoLockScreen", (int)0) == 1);
+            chkDisableLockScreen.Checked = ((int)key.GetValue("NoLockScreen", 0) == 1);
             key.Close();
 
             key = Registry.LocalMachine.CreateSubKey(@"Software\Microsoft\Windows\CurrentVersion\Policies\System");
-            chkVerboseMessages.Checked = ((int)key.GetValue("VerboseStatus", (int)0) == 1);
+            chkVerboseMessages.Checked = ((int)key.GetValue("VerboseStatus", 0) == 1);
             key.Close();
             Loading = false;
         }
@@ -58,7 +58,7 @@ namespace LockScreenCustomizer {
             }
         }
 
-        private void FormAdvanced_Load(object sender, EventArgs e) {
+        private void FormLogonBehavior_Load(object sender, EventArgs e) {
             ReadSettings();
         }
 
@@ -162,7 +162,7 @@ namespace LockScreenCustomizer {
             this.Padding = new System.Windows.Forms.Padding(10, 5, 10, 10);
             this.Text = "Change Logon Behavior";
             this.TranslatorID = "FormLogonBehavior";
-            this.Load += new System.EventHandler(this.FormAdvanced_Load);
+            this.Load += new System.EventHandler(this.FormLogonBehavior_Load);
             this.grpAdvancedSettings.ResumeLayout(false);
             this.grpAdvancedSettings.PerformLayout();
             this.ResumeLayout(false);

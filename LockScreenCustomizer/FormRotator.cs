@@ -19,10 +19,10 @@ namespace LockScreenCustomizer {
         private void ChangeControlsState() {
             // Both targets share one folder list, so the list stays usable while either box is
             // checked.
-            bool bTemp = chkEnableRotation.Checked || chkRotateDefaultLockScreen.Checked;
-            btnAddFolder.Enabled = bTemp;
-            btnRemoveFolder.Enabled = bTemp;
-            lvFolderList.Enabled = bTemp;
+            bool bEnabled = chkEnableRotation.Checked || chkRotateDefaultLockScreen.Checked;
+            btnAddFolder.Enabled = bEnabled;
+            btnRemoveFolder.Enabled = bEnabled;
+            lvFolderList.Enabled = bEnabled;
         }
 
         private void PopulateFolders() {

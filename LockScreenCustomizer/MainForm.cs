@@ -43,13 +43,13 @@ namespace LockScreenCustomizer
                 return;
             }
             bool setDefault = false;
-            string[] v = Environment.GetCommandLineArgs();
-            string cmdLineSID = v[1];
-            if (v.Length>2)
+            string[] args = Environment.GetCommandLineArgs();
+            string cmdLineSID = args[1];
+            if (args.Length>2)
             {
                 // An optional second argument "ep", in any case, applies the default lock screen
                 // image before the settings are read.
-                setDefault = (v[2].ToLower() == "ep");
+                setDefault = (args[2].ToLower() == "ep");
             }
 
             List<WinaeroControls.Classes.UserManager.UserInfo> usrs = WinaeroControls.Classes.UserManager.GetUserList();
@@ -231,8 +231,7 @@ namespace LockScreenCustomizer
                 // One item for each of the 25 designer images, with item k labelled "Color set k+1".
                 for (int i = 0; i < cmbMetroColors.ImageList.Images.Count; i++)
                 {
-                    string str = colorset + " " + (i + 1).ToString();
-                    cmbMetroColors.Items.Add(str);
+                    cmbMetroColors.Items.Add(colorset + " " + (i + 1).ToString());
                 }
             }
             if (setDefault)
@@ -255,11 +254,11 @@ namespace LockScreenCustomizer
             {
                 // CreateSubKey is used even for reading, so the Accent key is created if it does
                 // not exist.
-                RegistryKey tmp = Registry.Users.CreateSubKey(CurrentUserSID + @"\SOFTWARE\Microsoft\Windows\CurrentVersion\Explorer\Accent");
-                if (tmp != null)
+                RegistryKey key = Registry.Users.CreateSubKey(CurrentUserSID + @"\SOFTWARE\Microsoft\Windows\CurrentVersion\Explorer\Accent");
+                if (key != null)
                 {
-                    i = (int)tmp.GetValue("ColorSet_Version3", i);
-                    tmp.Close();
+                    i = (int)key.GetValue("ColorSet_Version3", i);
+                    key.Close();
                 }
             }
             catch { }
@@ -270,11 +269,11 @@ namespace LockScreenCustomizer
             string locale = "en-US";
             try
             {
-                RegistryKey tmp = Registry.LocalMachine.OpenSubKey(@"SOFTWARE\Microsoft\Windows\CurrentVersion\SystemProtectedUserData\" + CurrentUserSID + @"\AnyoneRead\LocaleInfo");
-                if (tmp!=null)
+                RegistryKey key = Registry.LocalMachine.OpenSubKey(@"SOFTWARE\Microsoft\Windows\CurrentVersion\SystemProtectedUserData\" + CurrentUserSID + @"\AnyoneRead\LocaleInfo");
+                if (key!=null)
                 {
-                    locale = tmp.GetValue("LocaleName", "en-US").ToString();
-                    tmp.Close();
+                    locale = key.GetValue("LocaleName", "en-US").ToString();
+                    key.Close();
                 }
             }
             catch { }
@@ -284,11 +283,11 @@ namespace LockScreenCustomizer
             string timeFormat = @"HH:mm";
             try
             {
-                RegistryKey tmp = Registry.LocalMachine.OpenSubKey(@"SOFTWARE\Microsoft\Windows\CurrentVersion\SystemProtectedUserData\" + CurrentUserSID + @"\AnyoneRead\LocaleInfo");
-                if (tmp != null)
+                RegistryKey key = Registry.LocalMachine.OpenSubKey(@"SOFTWARE\Microsoft\Windows\CurrentVersion\SystemProtectedUserData\" + CurrentUserSID + @"\AnyoneRead\LocaleInfo");
+                if (key != null)
                 {
-                    timeFormat = tmp.GetValue("TimeFormat", timeFormat).ToString();
-                    tmp.Close();
+                    timeFormat = key.GetValue("TimeFormat", timeFormat).ToString();
+                    key.Close();
                 }
             }
             catch { }
@@ -365,9 +364,9 @@ namespace LockScreenCustomizer
                 return;
             // The raw item index is stored, so it must agree with how the items are built in
             // MainForm_Load.
-            RegistryKey tmp = Registry.Users.CreateSubKey(CurrentUserSID + @"\SOFTWARE\Microsoft\Windows\CurrentVersion\Explorer\Accent");
-            tmp.SetValue("ColorSet_Version3", cmbMetroColors.SelectedIndex);
-            tmp.Close();
+            RegistryKey key = Registry.Users.CreateSubKey(CurrentUserSID + @"\SOFTWARE\Microsoft\Windows\CurrentVersion\Explorer\Accent");
+            key.SetValue("ColorSet_Version3", cmbMetroColors.SelectedIndex);
+            key.Close();
         }
 
         private void localesCombo1_SelectedIndexChanged(object sender, EventArgs e)

@@ -92,7 +92,7 @@ namespace LockScreenCustomizer
                 Application.Exit();
                 return;
             }
-            catch (Exception ex)
+            catch (Exception)
             {
                 Application.Exit();
                 return;
